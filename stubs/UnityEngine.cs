@@ -31,6 +31,7 @@ namespace UnityEngine {
 			}
 			scene.Clear();
 			routines.Clear();
+			GUI.labels.Clear();
 			sceneName = name;
 			setUp();
 			Wake();
