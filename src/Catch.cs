@@ -29,6 +29,7 @@ public class Catch : MonoBehaviour {
 	public GameObject bestGO;
 
 	public float timeLimit;
+	private float espera;
 
 	private float tChange;
 	private float randomX;
@@ -57,10 +58,9 @@ public class Catch : MonoBehaviour {
 			moveAleatorio();
 		}
 		else{
-			// Counts down only while above 1, then reappears; timeLimit is never refilled, so
-			// later catches reappear on the next frame.
-			if(timeLimit>1){
-				timeLimit = timeLimit - Time.deltaTime;
+			// Counts down only while above 1, then reappears; each catch refills it from timeLimit.
+			if(espera>1){
+				espera = espera - Time.deltaTime;
 			}
 			else{
 				setInGame();
@@ -133,6 +133,7 @@ public class Catch : MonoBehaviour {
 			go.transform.position = transform.position;
 			GetComponent<Renderer>().enabled = false;
 			inGame = false;
+			espera = timeLimit;
 			
 			if(pointSound != null){
 				GetComponent<AudioSource>().PlayOneShot(pointSound);
@@ -155,6 +156,7 @@ public class Catch : MonoBehaviour {
 
 			// Caught target restarts from the world origin.
 			transform.position = new Vector3(0,0,0);
+			GameObject.FindWithTag("GameController").SendMessage("ContaMais");
 		}
 	}
 }

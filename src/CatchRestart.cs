@@ -15,9 +15,9 @@ public class CatchRestart : MonoBehaviour {
 	public int bestScore;
 
 	/// <summary>
-	/// Color takes 0-1 components, so these values clamp to white.
+	/// Color takes 0-1 components.
 	/// </summary>
-	private Color cor = new Color(55,103, 122);
+	private Color cor = new Color(55/255f,103/255f, 122/255f);
 
 	
 	private float x;
@@ -51,16 +51,15 @@ public class CatchRestart : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Starts a coroutine every frame while the count stays equal, until the first one resets
-		// it after 4 seconds.
+		// One coroutine a round: the count starts again as it starts.
 		if(conta == catchObjects.Length){
-
+			conta = 0;
 			StartCoroutine (CoroutineTest (4.0f));
 		}
 	}
 
 	/// <summary>
-	/// Private and called by no shown code, so conta only moves if a message calls it.
+	/// Sent by each Catch when it is caught.
 	/// </summary>
 	private void ContaMais(){
 		conta++;
@@ -78,7 +77,6 @@ public class CatchRestart : MonoBehaviour {
 		if(waitTime > 0.0f){
 			yield return new WaitForSeconds(waitTime);
 		}
-		conta = 0;
 		GameObject[] gos = GameObject.FindGameObjectsWithTag("Catch");
 		for (int i=0; i< gos.Length; i++){
 			// Sends setInGame to each object tagged "Catch"; each must have that method or Unity

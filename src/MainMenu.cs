@@ -66,9 +66,7 @@ public class MainMenu : MonoBehaviour {
 			SceneManager.LoadScene("Catch");
 			break;
 		case 4:
-			// The menu loads "Hide" while HideSeekButton loads "HideAndSeek"; both names must
-			// exist to work.
-			SceneManager.LoadScene("Hide");
+			SceneManager.LoadScene("HideAndSeek");
 			break;
 		}
 	}
