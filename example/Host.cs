@@ -38,8 +38,13 @@ public static class Host {
 			Console.WriteLine("no object named " + string.Join(" ", word.Skip(1)));
 			return;
 		}
-		if(verb == "tap" && go.GetComponent<TapGesture>() != null){
-			go.GetComponent<TapGesture>().Tap();
+		if(verb == "tap"){
+			if(go.GetComponent<TapGesture>() == null){
+				Console.WriteLine(word[1] + " takes no tap");
+			}
+			else{
+				go.GetComponent<TapGesture>().Tap();
+			}
 		}
 		else if(verb == "click" && word.Length == 3){
 			// A Button that is off takes no click.
