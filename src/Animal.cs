@@ -52,7 +52,7 @@ public class Animal : MonoBehaviour {
 	/// </summary>
 	void tappedHandler(object sender, System.EventArgs e){
 		if(GetComponent<Renderer>().enabled){
-			GameObject go = (GameObject)Instantiate(effect);
+			GameObject go = Instantiate(effect);
 			go.transform.position = transform.position;
 			GetComponent<Renderer>().enabled = false;
 			inGame = false;

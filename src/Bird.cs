@@ -90,7 +90,7 @@ public class Bird : MonoBehaviour {
 		// Only scores while visible; the body and its fin and tail sprites hide until the splash
 		// effect is gone.
 		if(GetComponent<Renderer>().enabled){
-			GameObject go = (GameObject)Instantiate(effect);
+			GameObject go = Instantiate(effect);
 			go.transform.position = transform.position;
 			GetComponent<Renderer>().enabled = false;
 			barbatana.GetComponent<SpriteRenderer>().enabled = false;

@@ -129,7 +129,7 @@ public class Catch : MonoBehaviour {
 	void tappedHandler(object sender, System.EventArgs e){
 		// Requiring inGame and visible keeps a hidden target from scoring.
 		if(GetComponent<Renderer>().enabled && inGame){
-			GameObject go = (GameObject)Instantiate(effect);
+			GameObject go = Instantiate(effect);
 			go.transform.position = transform.position;
 			GetComponent<Renderer>().enabled = false;
 			inGame = false;

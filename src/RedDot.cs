@@ -86,7 +86,7 @@ public class RedDot : MonoBehaviour {
 	void tappedHandler(object sender, System.EventArgs e){
 		// Ignores taps while hidden, so one appearance scores at most once.
 		if(GetComponent<Renderer>().enabled){
-			GameObject go = (GameObject)Instantiate(effect);
+			GameObject go = Instantiate(effect);
 			go.transform.position = transform.position;
 			GetComponent<Renderer>().enabled = false;
 

@@ -103,15 +103,15 @@ namespace UnityEngine {
 		/// <summary>
 		/// A copy of the original GameObject, with its tag and components, placed in the scene.
 		/// </summary>
-		public static Object Instantiate(Object original){
-			GameObject source = (GameObject)original;
+		public static T Instantiate<T>(T original) where T : Object {
+			GameObject source = original as GameObject;
 			GameObject copy = new GameObject(source.name + "(Clone)");
 			copy.tag = source.tag;
 			copy.components.Clear();
 			foreach(Component c in source.components){
 				copy.components.Add(c.CopyTo(copy));
 			}
-			return copy;
+			return copy as T;
 		}
 
 		public static void Destroy(Object obj){
