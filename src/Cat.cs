@@ -3,7 +3,7 @@ using UnityEngine;
 public class Cat : MonoBehaviour {
 
 	private Vector3 pos;
-	private Vector3 pos2;
+	private Vector3 worldPos;
 
 	private float x;
 	private float y;
@@ -15,10 +15,10 @@ public class Cat : MonoBehaviour {
 		x = Screen.width / 1024f;
 		y = Screen.height / 768f;
 		pos = new Vector3(850*x, 200*y, 0);
-		pos2 = Camera.main.ScreenToWorldPoint(pos);
+		worldPos = Camera.main.ScreenToWorldPoint(pos);
 		// Flattened to z 0 so it sits on the 2D plane regardless of camera depth.
-		pos2.z = 0;
-		transform.position = pos2;
+		worldPos.z = 0;
+		transform.position = worldPos;
 	}
 	
 	// Update is called once per frame

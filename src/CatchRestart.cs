@@ -31,7 +31,7 @@ public class CatchRestart : MonoBehaviour {
 	//estilo
 	private GUIStyle guiStyle; //create a new variable
 	private Color labelTextColor;
-	private float aux;
+	private float fontSize;
 
 	// Use this for initialization
 	void Start () {
@@ -54,7 +54,7 @@ public class CatchRestart : MonoBehaviour {
 		// One coroutine a round: the count starts again as it starts.
 		if(conta == catchObjects.Length){
 			conta = 0;
-			StartCoroutine (CoroutineTest (4.0f));
+			StartCoroutine (RestartCatches (4.0f));
 		}
 	}
 
@@ -72,7 +72,7 @@ public class CatchRestart : MonoBehaviour {
 		}
 	}
 
-	IEnumerator CoroutineTest(float waitTime)
+	IEnumerator RestartCatches(float waitTime)
 	{
 		if(waitTime > 0.0f){
 			yield return new WaitForSeconds(waitTime);
@@ -101,9 +101,9 @@ public class CatchRestart : MonoBehaviour {
 		guiStyle.normal.textColor = cor;
 		
 		// Font is 1/15 of the shorter side; example: 768 gives 51.
-		aux = Mathf.Min(Screen.width,Screen.height)/Ratio;
+		fontSize = Mathf.Min(Screen.width,Screen.height)/Ratio;
 		
-		guiStyle.fontSize = (int)aux; //set your font size
+		guiStyle.fontSize = (int)fontSize; //set your font size
 		guiStyle.font = pontuacao;
 
 		//aplica o estilo criado para as labels

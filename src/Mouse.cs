@@ -29,8 +29,8 @@ public class Mouse : MonoBehaviour {
 	void Update () {
 		if (Time.time >= tChange) {
 			// The int Range excludes its max, so only 1-3 occur and case 4 never runs.
-			int teste = UnityEngine.Random.Range(1,4);
-			switch(teste){
+			int choice = Random.Range(1,4);
+			switch(choice){
 				case 1:
 					// setInGame toggles, so a chosen animal already showing is hidden.
 					mouse.GetComponent<Animal>().setInGame();

@@ -8,7 +8,7 @@ public class PosResize : MonoBehaviour {
 	private float x;
 	private float y;
 	private Vector3 newPos;
-	private Vector3 pos2;
+	private Vector3 worldPos;
 	public Vector3 position;
 
 	// Use this for initialization
@@ -17,9 +17,9 @@ public class PosResize : MonoBehaviour {
 		y = Screen.height / 768f;
 		// Example: (512,384) on 2048x1536 becomes (1024,768), the screen center.
 		newPos = new Vector3(position.x*x, position.y*y, position.z);
-		pos2 = Camera.main.ScreenToWorldPoint(newPos);
-		pos2.z = 0;
-		transform.position = pos2;
+		worldPos = Camera.main.ScreenToWorldPoint(newPos);
+		worldPos.z = 0;
+		transform.position = worldPos;
 	}
 	
 	// Update is called once per frame

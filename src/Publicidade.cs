@@ -25,7 +25,7 @@ public class Publicidade : MonoBehaviour {
 
 	private Rect position;
 	private Vector3 pos;
-	private Vector3 pos2;
+	private Vector3 worldPos;
 	
 	private Vector2 resolution;
 
@@ -50,12 +50,12 @@ public class Publicidade : MonoBehaviour {
 
 		// (130,420) on the 1024x768 layout, converted to world space at z 0.
 		pos = new Vector3(130*x, 420*y, 0);
-		pos2 = Camera.main.ScreenToWorldPoint(pos);
-		pos2.z = 0;
+		worldPos = Camera.main.ScreenToWorldPoint(pos);
+		worldPos.z = 0;
 
 		pubPos = new Rect(x*50, y*250, x*160, y*170);
 
-		transform.position= pos2;
+		transform.position= worldPos;
 	}
 
 	/// <summary>
