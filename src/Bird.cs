@@ -68,8 +68,7 @@ public class Bird : MonoBehaviour {
 			GetComponent<Rigidbody>().velocity = velocity;
 
 			if(currentWaypoint < wayPoints.Length ){
-				Vector3 relPos = wayPoints[currentWaypoint].position;
-				Quaternion rotation = Rotation2D.SmoothLookAt(transform, relPos, Vector3.forward, velocidade);
+				Quaternion rotation = Rotation2D.SmoothLookAt(transform, wayPoints[currentWaypoint].position, Vector3.forward, velocidade);
 				// Zeroing x and y keeps only the z twist for a 2D turn.
 				rotation.x = 0;
 				rotation.y = 0;

@@ -100,8 +100,7 @@ public class Catch : MonoBehaviour {
 				randomY = - randomY;
 			}
 
-			Vector3 pos;
-			pos = new Vector3();
+			Vector3 pos = new Vector3();
 			pos.x = Mathf.Clamp (transform.position.x, minX, maxX);
 			pos.y = Mathf.Clamp (transform.position.y, minY, maxY);
 			pos.z = 0;
