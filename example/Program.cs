@@ -1,4 +1,4 @@
-// The start: sets up the Main scene, then plays the game from standard input, a command a line,
+// Sets up the Main scene, then plays the game from standard input, a command a line,
 // until the input ends or the game asks to quit.
 using System;
 using UnityEngine;

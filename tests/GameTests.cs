@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The jobs of ../shared/jobs.md, one test each, then the rules they rest on; scenes are set up by
+/// What the game does, a test for each part, then the rules it rests on; scenes are set up by
 /// example/'s Host and played through its commands. The engine's state is static: one test at a time.
 /// </summary>
 public class GameTests {
@@ -262,7 +262,7 @@ public class GameTests {
 		}
 	}
 
-	// The rules that the jobs rest on.
+	// The rules that the game rests on.
 
 	[Fact]
 	public void ScoreStopsOnceItReaches99999(){
